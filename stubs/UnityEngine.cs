@@ -83,16 +83,14 @@ namespace UnityEngine {
 
 		public static GameObject Find (string name) => Engine.objects.FirstOrDefault (o => o.name == name && o.activeInHierarchy);
 
+		// The scripts' receivers take no parameter, so the value is not handed on.
 		public void SendMessage (string methodName, object value) {
-			foreach (MonoBehaviour b in components.OfType<MonoBehaviour> ().ToList ()) {
-				MethodInfo m = b.GetType ().GetMethod (methodName, MonoBehaviour.Any);
-				m?.Invoke (b, m.GetParameters ().Length == 0 ? null : new[] { value });
-			}
+			foreach (MonoBehaviour b in components.OfType<MonoBehaviour> ().ToList ()) b.Call (methodName);
 		}
 	}
 
 	public class MonoBehaviour : Component {
-		internal const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 		internal bool awake, started;
 
 		internal void Call (string method) => GetType ().GetMethod (method, Any)?.Invoke (this, null);
