@@ -10,29 +10,29 @@ public class Bomb : MonoBehaviour {
 
 	Transform m_transForm;
 
-	private float yyy2;
+	private float destroyHeight;
 	
 	
 	void Start () {
 		
-		yyy2 = Screen.height + 200;
+		destroyHeight = Screen.height + 200;
 		
 		
 		m_transForm = this.transform;
 		
-		float tt1 =  Random.Range (8f, 13f);
+		float moveTime =  Random.Range (8f, 13f);
 		
-		tt1 = 10f;
+		moveTime = 10f;
 		
 		m_transForm.DOScale (new Vector3 (0.2f, 0.2f, 0f), 1f).SetRelative ().SetLoops (-1, LoopType.Yoyo);
 		
-		m_transForm.DOMove(new Vector3(0, Screen.height + 500, 0), tt1, false).SetRelative();
+		m_transForm.DOMove(new Vector3(0, Screen.height + 500, 0), moveTime, false).SetRelative();
 	}
 	
 	
 	void Update () {
 		
-		if(m_transForm.position.y >= yyy2){
+		if(m_transForm.position.y >= destroyHeight){
 			
 			Destroy(this.gameObject);
 			

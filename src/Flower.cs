@@ -14,9 +14,9 @@ public class Flower : MonoBehaviour {
 	public static bool isOver;
 	
 	
-	private float yyy1;
+	private float overHeight;
 	
-	private float yyy2;
+	private float destroyHeight;
 	
 	
 	void Start () {
@@ -28,19 +28,19 @@ public class Flower : MonoBehaviour {
 
 		
 
-		yyy1 = Screen.height;
+		overHeight = Screen.height;
 		
-		yyy2 = Screen.height + 200;
+		destroyHeight = Screen.height + 200;
 		
 		
-		float tt1 =  Random.Range (8f, 13f);
+		float moveTime =  Random.Range (8f, 13f);
 
-		tt1 = 10f;
+		moveTime = 10f;
 
 
 		m_transForm.DOScale (new Vector3 (0.2f, 0.2f, 0f), 1f).SetRelative ().SetLoops (-1, LoopType.Yoyo);
 
-		m_transForm.DOMove(new Vector3(0, Screen.height + 500, 0), tt1, false).SetRelative();
+		m_transForm.DOMove(new Vector3(0, Screen.height + 500, 0), moveTime, false).SetRelative();
 
 	}
 	
@@ -61,9 +61,7 @@ public class Flower : MonoBehaviour {
 	void Update () {
 		
 		
-		Vector3 ff1 = m_transForm.position;
-		
-		if(ff1.y >= yyy1 && !isOver){
+		if(m_transForm.position.y >= overHeight && !isOver){
 			
 			isOver = true;
 			
@@ -74,7 +72,7 @@ public class Flower : MonoBehaviour {
 		
 		
 		
-		if(m_transForm.position.y >= yyy2){
+		if(m_transForm.position.y >= destroyHeight){
 			
 			Destroy(this.gameObject);
 			
