@@ -85,9 +85,9 @@ public class FlowerManager : MonoBehaviour {
 		
 		if(UIManager.Instance.userScore >= 20){
 			
-			int ppp1 = Random.Range(0, 21);
+			int extraRoll = Random.Range(0, 21);
 			
-			if(ppp1 == 1){
+			if(extraRoll == 1){
 				
 				createFlowerWithIndex();
 				
@@ -97,9 +97,9 @@ public class FlowerManager : MonoBehaviour {
 
 		if(UIManager.Instance.userScore >= 50){
 			
-			int ppp1 = Random.Range(0, 21);
+			int extraRoll = Random.Range(0, 21);
 			
-			if(ppp1 == 1){
+			if(extraRoll == 1){
 				
 				createFlowerWithIndex();
 				
@@ -140,20 +140,20 @@ public class FlowerManager : MonoBehaviour {
 		
 		if (index >= 6) {
 			
-			int index1 = Random.Range(0, 6);
+			int bombIndex = Random.Range(0, 6);
 			
-			if(index1 == indexPre){
+			if(bombIndex == indexPre){
 				
-				index1 ++;
+				bombIndex ++;
 				
-				if(index1 == 6){
+				if(bombIndex == 6){
 					
-					index1 = 0;
+					bombIndex = 0;
 				}
 				
 			}
 			
-			bomb = Instantiate (bombPrefab, flowerFacArray [index1].transform.position, flowerFacArray [index1].transform.rotation) as GameObject;
+			bomb = Instantiate (bombPrefab, flowerFacArray [bombIndex].transform.position, flowerFacArray [bombIndex].transform.rotation) as GameObject;
 			
 			bomb.transform.parent = this.transform;
 
@@ -164,7 +164,7 @@ public class FlowerManager : MonoBehaviour {
 			}
 			
 
-			indexPre = index1;
+			indexPre = bombIndex;
 			
 			
 			createFlowerWithIndex();
