@@ -162,9 +162,9 @@ public class UIManager : MonoBehaviour {
 
 		GameOverUIGroup.gameObject.SetActive (true);
 
-		btn_home.gameObject.GetComponent<Button> ().enabled = false;
-		btn_revive.gameObject.GetComponent<Button> ().enabled = false;
-		btn_retry.gameObject.GetComponent<Button> ().enabled = false;
+		btn_home.enabled = false;
+		btn_revive.enabled = false;
+		btn_retry.enabled = false;
 
 		Invoke ("enableGameOverBtn", 1f);
 
@@ -173,11 +173,11 @@ public class UIManager : MonoBehaviour {
 	
 	private void enableGameOverBtn(){
 		
-		btn_home.gameObject.GetComponent<Button> ().enabled = true;
+		btn_home.enabled = true;
 		
-		btn_revive.gameObject.GetComponent<Button> ().enabled = true;
+		btn_revive.enabled = true;
 		
-		btn_retry.gameObject.GetComponent<Button> ().enabled = true; 
+		btn_retry.enabled = true; 
 		
 		
 		
