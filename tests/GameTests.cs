@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Each job played through the start's own scene, taps and waits, from an empty PlayerPrefs.
+// Each thing the player does, played through the start's own scene, taps and waits, from an empty PlayerPrefs.
 public class GameTests {
 
 	public GameTests () {
